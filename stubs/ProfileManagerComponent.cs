@@ -5,30 +5,22 @@
 using global::System;
 using global::System.Collections.Generic;
 using global::System.Runtime.InteropServices;
-using global::System.Threading;
 using global::System.Threading.Tasks;
 
 namespace AICCCoreComponent.Native
 {
     internal static unsafe class ProfileManagerComponent
     {
-        private const string ClassName = "AICCCoreComponent.AICCProfileManager";
         private static readonly Guid IUnknownIid = new("00000000-0000-0000-c000-000000000046");
         private static readonly Guid IProfileManagerIid = new("cd3ba87f-b7c0-5737-99fb-bfb6fe3bdb61");
 
-        private static readonly nint* FactoryVtbl = MakeVtbl((nint)(delegate* unmanaged<ComObject*, nint*, int>)&ActivateInstance);
+        private static readonly nint* FactoryVtbl = MakeVtbl((nint)(delegate* unmanaged<nint, nint*, int>)&ActivateInstance);
         private static readonly nint* InstanceVtbl = MakeVtbl(
-            (nint)(delegate* unmanaged<ComObject*, nint, int, nint*, int>)&SetUserProfile,
-            (nint)(delegate* unmanaged<ComObject*, nint, int, nint*, int>)&SetSystemProfile,
-            (nint)(delegate* unmanaged<ComObject*, nint, int, nint*, int>)&DisAssociateProfile,
-            (nint)(delegate* unmanaged<ComObject*, nint, nint, int, nint*, int>)&SetAllProfilesAndAssocBase,
-            (nint)(delegate* unmanaged<ComObject*, nint, nint, int, nint*, int>)&VerifyDefaultAndSetProfile);
-
-        private struct ComObject
-        {
-            public nint* Vtbl;
-            public int RefCount;
-        }
+            (nint)(delegate* unmanaged<nint, nint, int, nint*, int>)&SetUserProfile,
+            (nint)(delegate* unmanaged<nint, nint, int, nint*, int>)&SetSystemProfile,
+            (nint)(delegate* unmanaged<nint, nint, int, nint*, int>)&DisAssociateProfile,
+            (nint)(delegate* unmanaged<nint, nint, nint, int, nint*, int>)&SetAllProfilesAndAssocBase,
+            (nint)(delegate* unmanaged<nint, nint, nint, int, nint*, int>)&VerifyDefaultAndSetProfile);
 
         // Per registry scope (0 system-wide, 1 current user): the associated names, and the defaults (0 user, 1 system).
         private static readonly HashSet<string>[] Associated = { new(), new() };
@@ -36,7 +28,7 @@ namespace AICCCoreComponent.Native
 
         internal static int GetActivationFactory(string className, out nint factory)
         {
-            factory = className == ClassName ? Create(FactoryVtbl) : default;
+            factory = className == "AICCCoreComponent.AICCProfileManager" ? Create(FactoryVtbl) : default;
             return factory == default ? unchecked((int)0x80040154) : 0; // REGDB_E_CLASSNOTREG
         }
 
@@ -44,12 +36,12 @@ namespace AICCCoreComponent.Native
         {
             nint[] slots =
             [
-                (nint)(delegate* unmanaged<ComObject*, Guid*, nint*, int>)&QueryInterface,
-                (nint)(delegate* unmanaged<ComObject*, uint>)&AddRef,
-                (nint)(delegate* unmanaged<ComObject*, uint>)&Release,
-                (nint)(delegate* unmanaged<ComObject*, nint, nint, int>)&NotImplemented,
-                (nint)(delegate* unmanaged<ComObject*, nint, nint, int>)&NotImplemented,
-                (nint)(delegate* unmanaged<ComObject*, nint, nint, int>)&NotImplemented,
+                (nint)(delegate* unmanaged<nint, Guid*, nint*, int>)&QueryInterface,
+                (nint)(delegate* unmanaged<nint, uint>)&AddRefOrRelease,
+                (nint)(delegate* unmanaged<nint, uint>)&AddRefOrRelease,
+                (nint)(delegate* unmanaged<nint, nint, nint, int>)&NotImplemented,
+                (nint)(delegate* unmanaged<nint, nint, nint, int>)&NotImplemented,
+                (nint)(delegate* unmanaged<nint, nint, nint, int>)&NotImplemented,
                 .. methods,
             ];
             var vtbl = (nint*)NativeMemory.Alloc((nuint)(slots.Length * sizeof(nint)));
@@ -59,55 +51,52 @@ namespace AICCCoreComponent.Native
 
         private static nint Create(nint* vtbl)
         {
-            var obj = (ComObject*)NativeMemory.Alloc((nuint)sizeof(ComObject));
-            *obj = new ComObject { Vtbl = vtbl, RefCount = 1 };
+            var obj = (nint**)NativeMemory.Alloc((nuint)sizeof(nint));
+            *obj = vtbl;
             return (nint)obj;
         }
 
         [UnmanagedCallersOnly]
-        private static int QueryInterface(ComObject* obj, Guid* iid, nint* ppv)
+        private static int QueryInterface(nint obj, Guid* iid, nint* ppv)
         {
-            if (*iid != IUnknownIid && *iid != global::WinRT.InterfaceIIDs.IInspectable_IID && (*iid != IProfileManagerIid || obj->Vtbl != InstanceVtbl))
+            if (*iid != IUnknownIid && *iid != global::WinRT.InterfaceIIDs.IInspectable_IID && (*iid != IProfileManagerIid || *(nint**)obj != InstanceVtbl))
             {
                 *ppv = default;
                 return unchecked((int)0x80004002); // E_NOINTERFACE
             }
-            Interlocked.Increment(ref obj->RefCount);
-            *ppv = (nint)obj;
+            *ppv = obj;
             return 0;
         }
 
+        // Objects here live as long as the process, so no count is kept.
         [UnmanagedCallersOnly]
-        private static uint AddRef(ComObject* obj) => (uint)Interlocked.Increment(ref obj->RefCount);
-
-        [UnmanagedCallersOnly]
-        private static uint Release(ComObject* obj) => (uint)Interlocked.Decrement(ref obj->RefCount);
+        private static uint AddRefOrRelease(nint obj) => 1;
 
         // GetIids, GetRuntimeClassName and GetTrustLevel: nothing here asks for type information.
         [UnmanagedCallersOnly]
-        private static int NotImplemented(ComObject* obj, nint first, nint second) => unchecked((int)0x80004001); // E_NOTIMPL
+        private static int NotImplemented(nint obj, nint first, nint second) => unchecked((int)0x80004001); // E_NOTIMPL
 
         [UnmanagedCallersOnly]
-        private static int ActivateInstance(ComObject* factory, nint* instance)
+        private static int ActivateInstance(nint factory, nint* instance)
         {
             *instance = Create(InstanceVtbl);
             return 0;
         }
 
         [UnmanagedCallersOnly]
-        private static int SetUserProfile(ComObject* obj, nint profileName, int regScope, nint* operation) => Complete(SetDefault(Read(profileName), regScope, 0), operation);
+        private static int SetUserProfile(nint obj, nint profileName, int regScope, nint* operation) => Complete(SetDefault(Read(profileName), regScope, 0), operation);
 
         [UnmanagedCallersOnly]
-        private static int SetSystemProfile(ComObject* obj, nint profileName, int regScope, nint* operation) => Complete(SetDefault(Read(profileName), regScope, 1), operation);
+        private static int SetSystemProfile(nint obj, nint profileName, int regScope, nint* operation) => Complete(SetDefault(Read(profileName), regScope, 1), operation);
 
         [UnmanagedCallersOnly]
-        private static int DisAssociateProfile(ComObject* obj, nint profileName, int regScope, nint* operation) => Complete(DisAssociate(Read(profileName), regScope), operation);
+        private static int DisAssociateProfile(nint obj, nint profileName, int regScope, nint* operation) => Complete(DisAssociate(Read(profileName), regScope), operation);
 
         [UnmanagedCallersOnly]
-        private static int SetAllProfilesAndAssocBase(ComObject* obj, nint userProfileName, nint systemProfileName, int regScope, nint* operation) => Complete(SetBoth(Read(userProfileName), Read(systemProfileName), regScope), operation);
+        private static int SetAllProfilesAndAssocBase(nint obj, nint userProfileName, nint systemProfileName, int regScope, nint* operation) => Complete(SetBoth(Read(userProfileName), Read(systemProfileName), regScope), operation);
 
         [UnmanagedCallersOnly]
-        private static int VerifyDefaultAndSetProfile(ComObject* obj, nint userProfileName, nint systemProfileName, int regScope, nint* operation) => Complete(VerifyAndSet(Read(userProfileName), Read(systemProfileName), regScope), operation);
+        private static int VerifyDefaultAndSetProfile(nint obj, nint userProfileName, nint systemProfileName, int regScope, nint* operation) => Complete(VerifyAndSet(Read(userProfileName), Read(systemProfileName), regScope), operation);
 
         private static string Read(nint hstring) => global::WinRT.MarshalString.FromAbi(hstring);
 

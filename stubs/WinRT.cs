@@ -16,7 +16,6 @@ namespace WinRT
     public sealed class ProjectedRuntimeClassAttribute(Type defaultInterface) : Attribute;
     public sealed class ObjectReferenceWrapperAttribute(string field) : Attribute;
 
-    // Holds one reference to the native object; objects here live as long as the process.
     public unsafe class IObjectReference(nint thisPtr)
     {
         public nint ThisPtr => thisPtr;

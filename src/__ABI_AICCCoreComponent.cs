@@ -79,11 +79,9 @@ namespace AICCCoreComponent
 
         internal AICCProfileManager(WinRT.IObjectReference value)
         {
-                {
         // The 16-byte table becomes a Guid, and the reference returned by As for that interface is
         // kept instead of the activated one.
         _inner = value.As(new Guid(global::InterfaceIdBytes.ProfileManagerIdBytes()));
-    }
         }
 
         /// <summary>

@@ -152,8 +152,8 @@ namespace AICCCoreComponent
         }
 
         /// <summary>
-        /// IInspectable is left NotHandled so the runtime answers it itself; any other IID is
-        /// requested from the native object, and a non-negative HRESULT from TryAs returns Handled
+        /// An overridable interface and IInspectable are left NotHandled so the runtime answers them
+        /// itself; any other IID is requested from the native object, and a non-negative HRESULT from TryAs returns Handled
         /// with ppv holding the pointer.
         /// </summary>
         global::System.Runtime.InteropServices.CustomQueryInterfaceResult global::System.Runtime.InteropServices.ICustomQueryInterface.GetInterface(ref Guid iid, out nint ppv)
@@ -162,9 +162,7 @@ namespace AICCCoreComponent
             // parameter.
             ppv = default;
 
-            IsOverridableInterface(iid);
-
-            if (WinRT.InterfaceIIDs.IInspectable_IID == iid)
+            if (IsOverridableInterface(iid) || WinRT.InterfaceIIDs.IInspectable_IID == iid)
             {
                 return global::System.Runtime.InteropServices.CustomQueryInterfaceResult.NotHandled;
             }

@@ -153,8 +153,8 @@ namespace AICCCoreComponent
 
         /// <summary>
         /// An overridable interface and IInspectable are left NotHandled so the runtime answers them
-        /// itself; any other IID is requested from the native object, and a non-negative HRESULT from TryAs returns Handled
-        /// with ppv holding the pointer.
+        /// itself; any other IID is requested from the native object, and a non-negative HRESULT
+        /// from TryAs returns Handled with ppv holding the pointer.
         /// </summary>
         global::System.Runtime.InteropServices.CustomQueryInterfaceResult global::System.Runtime.InteropServices.ICustomQueryInterface.GetInterface(ref Guid iid, out nint ppv)
         {

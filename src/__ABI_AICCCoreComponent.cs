@@ -180,7 +180,6 @@ namespace AICCCoreComponent
 /// Holds 16-byte tables that are turned into interface Guids; ProfileManagerIdBytes feeds the
 /// internal constructor.
 /// </summary>
-[StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
 internal sealed class InterfaceIdBytes
 {
 internal static global::System.ReadOnlySpan<byte> AlternateIdBytes() =>

@@ -185,7 +185,7 @@ internal sealed class InterfaceIdBytes
 internal static global::System.ReadOnlySpan<byte> AlternateIdBytes() =>
     new byte[] { 111, 204, 117, 67, 241, 255, 173, 81, 170, 84, 189, 64, 165, 69, 24, 14 };
 /// <summary>
-/// Each call allocates a new array, which the Guid constructor reads as its binary layout.
+/// The Guid constructor reads these bytes as its binary layout.
 /// </summary>
 internal static global::System.ReadOnlySpan<byte> ProfileManagerIdBytes() =>
     new byte[] { 127, 168, 59, 205, 192, 183, 55, 87, 153, 251, 191, 182, 254, 59, 219, 97 };
